@@ -12,21 +12,20 @@ public class LevelFlowTests : World
     [Fact]
     public void BootstrapLoadsFirstLevelAndButtonsWrapBothWays()
     {
-        Engine.scenes.AddRange(new System.Action[] { Scenes.Bootstrap, Scenes.Level, Scenes.Level });
+        Engine.scenes.AddRange(new System.Action[] { Scenes.Bootstrap, Scenes.Level, Scenes.Level, Scenes.Level });
         SceneManager.LoadScene(0);
         Run(2);
         Assert.Equal(1, Active);
-        var hero = Object.FindObjectOfType<HeroController>();
-
-        Press("Restart");
-        Assert.Equal(1, Active);
-        Assert.False(hero);
         Press("PreviousScene");
-        Assert.Equal(2, Active);
+        Assert.Equal(3, Active);
         Press("NextScene");
         Assert.Equal(1, Active);
         Press("NextScene");
         Assert.Equal(2, Active);
+        var hero = Object.FindObjectOfType<HeroController>();
+        Press("Restart");
+        Assert.Equal(2, Active);
+        Assert.False(hero);
     }
 
     [Fact]

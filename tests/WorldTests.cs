@@ -62,7 +62,9 @@ public class WorldTests : World
         Assert.True(flag.winEffect.activeSelf);
         Assert.True(SoundManager.instance.win.isPlaying);
         Run(25);
+        SoundManager.instance.win.isPlaying = false;
         Touch(flag.gameObject, "OnTriggerEnter2D", hero.centerOfMass.gameObject);
+        Assert.False(SoundManager.instance.win.isPlaying);
         Run(26);
         Assert.False(flag);
         Run(60);
@@ -101,7 +103,11 @@ public class WorldTests : World
         trigger.moods.Add(Mood.ANGRY);
         trigger.objectsToBreak.Add(new GameObject("Crate"));
         trigger.breakEffect = new GameObject("Debris");
+        var any = new GameObject("Break").AddComponent<BreakTrigger>();
+        any.objectsToBreak.Add(new GameObject("Vase"));
         Run(1);
+        Touch(any.gameObject, "OnTriggerEnter2D", hero.centerOfMass.gameObject);
+        Assert.False(any.objectsToBreak[0].activeSelf);
         Touch(trigger.gameObject, "OnTriggerEnter2D", hero.centerOfMass.gameObject);
         Assert.True(trigger.objectsToBreak[0].activeSelf);
         hero.moodController.SetMood(Mood.ANGRY);
@@ -164,15 +170,21 @@ public class WorldTests : World
         Engine.scenes.AddRange(new System.Action[] { () => { }, () => { } });
         new GameObject("Kept").AddComponent<DontDestroyOnLoad>();
         new GameObject("Spark").AddComponent<DestroyAfter>().delay = 0.1f;
-        var spinner = new GameObject("Spinner").AddComponent<AutoRotate>();
-        spinner.randomMapping = new AnimationCurve(new Keyframe(0.0f, 1.0f));
+        var spinners = new AutoRotate[30];
+        for (var i = 0; i < spinners.Length; i++)
+        {
+            spinners[i] = new GameObject("Spinner").AddComponent<AutoRotate>();
+            spinners[i].randomMapping = new AnimationCurve(new Keyframe(0.0f, 1.0f));
+        }
+        var spinner = spinners[0];
         spinner.allowReverse = false;
         Run(6);
-        Assert.Equal(2, Object.FindObjectsOfType<Transform>().Length);
+        Assert.Equal(31, Object.FindObjectsOfType<Transform>().Length);
+        Assert.InRange(System.Array.FindAll(spinners, s => s.rotation.y < 0.0f).Length, 1, 28);
         Assert.Equal(new Vector3(2.0f, 5.0f, 0.0f), spinner.rotation);
         Assert.Equal(Quaternion.Euler(new Vector3(0.24f, 0.6f, 0.0f)).y, spinner.transform.rotation.y, 4);
         SceneManager.LoadScene(1);
         Run(1);
-        Assert.Equal("Kept", Object.FindObjectOfType<Transform>().gameObject.name);
+        Assert.Equal("Kept", Assert.Single(Object.FindObjectsOfType<Transform>()).gameObject.name);
     }
 }
