@@ -60,14 +60,24 @@ public class HeroTests : World
         Assert.True(hero.jumpIndicator.gameObject.activeSelf);
         Assert.True(animator.GetBool("PreparingJump"));
 
+        // A body turned a quarter to the left jumps halfway between its up and world up.
+        hero.centerOfMass.transform.rotation = Quaternion.Euler(new Vector3(0.0f, 0.0f, 90.0f));
         Engine.SetButton("Jump", false);
         Run(2, () => Ground(hero));
-        // Charge 0.52 maps to 0.616 of jumpForce 30, an impulse on mass 5.
-        Assert.Equal(3.696f, hero.centerOfMass.velocity.y, 3);
+        // Charge 0.52 maps to 0.616 of jumpForce 30, an impulse of 3.696 on mass 5.
+        Assert.Equal(-2.6134f, hero.centerOfMass.velocity.x, 3);
+        Assert.Equal(2.6134f, hero.centerOfMass.velocity.y, 3);
+        Assert.Equal(-0.7071f, (hero.jumpIndicator.rotation * Vector3.up).x, 3);
         Assert.Equal(0.0f, hero.jumpCharge);
         Assert.False(hero.jumpIndicator.gameObject.activeSelf);
         Assert.True(animator.GetBool("OnJump"));
         Assert.True(SoundManager.instance.jump.isPlaying);
+        // A second charge released within the cooldown fires nothing.
+        Engine.SetButton("Jump", true);
+        Run(5, () => Ground(hero));
+        Engine.SetButton("Jump", false);
+        Run(2, () => Ground(hero));
+        Assert.Equal(2.6134f, hero.centerOfMass.velocity.y, 3);
     }
 
     [Theory]

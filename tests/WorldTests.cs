@@ -91,6 +91,12 @@ public class WorldTests : World
         Assert.True(star.filling.activeSelf);
         Touch(flag.gameObject, "OnTriggerEnter2D", hero.centerOfMass.gameObject);
         Assert.False(flag.won);
+        foreach (var goal in Object.FindObjectsOfType<MoodGoal>())
+        {
+            goal.enabled = false;
+        }
+        Run(1);
+        Assert.False(star.outline.activeSelf);
     }
 
     [Fact]
@@ -177,8 +183,16 @@ public class WorldTests : World
         }
         var spinner = spinners[0];
         spinner.allowReverse = false;
+        var pivot = new GameObject("Pivot");
+        pivot.transform.rotation = Quaternion.Euler(new Vector3(0.0f, 0.0f, 90.0f));
+        spinners[1].transform.SetParent(pivot.transform);
+        spinners[1].allowReverse = false;
+        spinners[1].localSpace = false;
         Run(6);
-        Assert.Equal(31, Object.FindObjectsOfType<Transform>().Length);
+        Assert.Equal(32, Object.FindObjectsOfType<Transform>().Length);
+        // World axes: the step is applied before the parent's rotation, not after it.
+        var world = Quaternion.Euler(new Vector3(0.24f, 0.6f, 0.0f)) * pivot.transform.rotation;
+        Assert.Equal(world.x, spinners[1].transform.rotation.x, 4);
         Assert.InRange(System.Array.FindAll(spinners, s => s.rotation.y < 0.0f).Length, 1, 28);
         Assert.Equal(new Vector3(2.0f, 5.0f, 0.0f), spinner.rotation);
         Assert.Equal(Quaternion.Euler(new Vector3(0.24f, 0.6f, 0.0f)).y, spinner.transform.rotation.y, 4);
