@@ -65,8 +65,8 @@ public class HeroTests : World
         Engine.SetButton("Jump", false);
         Run(2, () => Ground(hero));
         // Charge 0.52 maps to 0.616 of jumpForce 30, an impulse of 3.696 on mass 5.
-        Assert.Equal(-2.6134f, hero.centerOfMass.velocity.x, 3);
-        Assert.Equal(2.6134f, hero.centerOfMass.velocity.y, 3);
+        Assert.Equal(-2.613f, hero.centerOfMass.velocity.x, 3);
+        Assert.Equal(2.613f, hero.centerOfMass.velocity.y, 3);
         Assert.Equal(-0.7071f, (hero.jumpIndicator.rotation * Vector3.up).x, 3);
         Assert.Equal(0.0f, hero.jumpCharge);
         Assert.False(hero.jumpIndicator.gameObject.activeSelf);
@@ -77,7 +77,7 @@ public class HeroTests : World
         Run(5, () => Ground(hero));
         Engine.SetButton("Jump", false);
         Run(2, () => Ground(hero));
-        Assert.Equal(2.6134f, hero.centerOfMass.velocity.y, 3);
+        Assert.Equal(2.613f, hero.centerOfMass.velocity.y, 3);
     }
 
     [Theory]
