@@ -165,7 +165,7 @@ namespace UnityEngine
         static List<Behaviour> Behaviours()
         {
             var found = new List<Behaviour>();
-            foreach (var gameObject in objects.ToArray())
+            foreach (var gameObject in objects)
             {
                 found.AddRange(gameObject.GetComponents<Behaviour>());
             }

@@ -43,7 +43,7 @@ namespace UnityEngine
                 }
                 copy.components.Add(component);
             }
-            foreach (var child in original.transform.children.ToArray())
+            foreach (var child in original.transform.children)
             {
                 Copy(child.gameObject, copy.transform);
             }
