@@ -27,8 +27,12 @@ public class FaceMoodController : MonoBehaviour
             return;
         }
         // moodSpec is refreshed by MoodController every frame; it is null if no spec matches the
-        // mood.
+        // mood, and the face is then left unchanged.
         var moodSpec = moodController.moodSpec;
+        if (moodSpec == null)
+        {
+            return;
+        }
 
         // update mood state
         faceSprite.sprite = moodSpec.faceSprite;

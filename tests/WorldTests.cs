@@ -40,6 +40,11 @@ public class WorldTests : World
         var face = hero.moodController.moodSpec;
         Assert.Same(face.faceSprite, Object.FindObjectOfType<FaceMoodController>().faceSprite.sprite);
         Assert.Equal(face.color, hero.centerOfMass.GetComponent<SpriteRenderer>().color);
+        // A mood with no spec leaves the face as it is, as in edit mode where no physics step runs.
+        hero.enabled = false;
+        hero.moodController.mood = Mood.SAD;
+        Run(1);
+        Assert.Same(face.faceSprite, Object.FindObjectOfType<FaceMoodController>().faceSprite.sprite);
     }
 
     [Fact]
