@@ -78,7 +78,11 @@ public class MoodController : MonoBehaviour
     IEnumerator DelaySetMoodInternal(Mood newMood)
     {
         yield return new WaitForSeconds(contagionDelay);
-        SetMood(newMood);
+        // A character that became immune while the change was pending keeps its mood.
+        if (mood != Mood.KNOCKED_OUT && mood != Mood.IN_LOVE)
+        {
+            SetMood(newMood);
+        }
     }
 
     /// <summary>

@@ -92,6 +92,19 @@ public class MoodTests : World
         Assert.Equal(Mood.HAPPY, hero.mood);
     }
 
+    [Theory]
+    [InlineData(Mood.KNOCKED_OUT)]
+    [InlineData(Mood.IN_LOVE)]
+    public void PendingContagionSparesCharacterThatBecameImmune(Mood immune)
+    {
+        var hero = Hero(All).moodController;
+        hero.ReceiveMood(Character(Mood.ANGRY));
+        Run(10);
+        hero.SetMood(immune);
+        Run(30);
+        Assert.Equal(immune, hero.mood);
+    }
+
     [Fact]
     public void MoodTriggerAndMoodColliderSetTheirMood()
     {
