@@ -7,9 +7,9 @@ public class GroundDetector : MonoBehaviour
     public float contactTimeTolerance = 0.1f;
     float lastGroundContactTime;
     /// <summary>
-    /// Bit 9 selects layer 9 as the default ground layer.
+    /// The Ground layer is selected by default.
     /// </summary>
-    public LayerMask groundLayerMask = (1 << 9);
+    public LayerMask groundLayerMask = (1 << (int)Layers.Ground);
     SpriteRenderer renderer;
     public Rigidbody2D rigidbody;
 

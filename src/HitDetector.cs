@@ -12,7 +12,7 @@ public class HitDetector : MonoBehaviour
     public bool playSound;
     public bool shake;
     public bool knockOut = true;
-    public LayerMask layerMask = (1 << 9);
+    public LayerMask layerMask = (1 << (int)Layers.Ground);
     public MoodController moodController;
 
     /// <summary>
