@@ -12,13 +12,13 @@ public class BreakTrigger : MonoBehaviour
     public GameObject breakEffect;
     private void OnTriggerEnter2D(Collider2D collider)
     {
-        MoodController mood = collider.gameObject.GetComponentInParent<MoodController>();
-        if (!mood)
+        MoodController moodController = collider.gameObject.GetComponentInParent<MoodController>();
+        if (!moodController)
         {
             return;
         }
         // An empty mood list means that any mood breaks the objects.
-        if (moods.Count == 0 || moods.Contains(mood.mood))
+        if (moods.Count == 0 || moods.Contains(moodController.mood))
         {
             foreach (GameObject obj in objectsToBreak)
             {
