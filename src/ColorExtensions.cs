@@ -5,8 +5,7 @@ public static class ColorExtensions
     public static Color WithAlpha(this Color color, float alpha)
     {
         // Color is a struct, so the caller's value is unchanged.
-        var copy = color;
-        copy.a = alpha;
-        return copy;
+        color.a = alpha;
+        return color;
     }
 }
